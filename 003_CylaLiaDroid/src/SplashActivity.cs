@@ -1,0 +1,33 @@
+using Android.App;
+using Android.OS;
+using Android.Util;
+using Android.Content;
+
+using Android.Content.PM;
+using Android.Animation;
+using Android.Views;
+using Android.Views.Animations;
+using Android.Support.V7.App;
+using Android.Provider;
+
+namespace CylaLia.Droid
+{
+    [Activity(Label = "@string/app_name", Theme = "@style/SplashTheme")]
+    public class SplashActivity : AppCompatActivity
+    {
+        /// <summary>
+        /// Shows only the splash theme while starting; MainActivity is launched at once and the
+        /// splash is finished so Back cannot return to it.
+        /// </summary>
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+
+            var intent = new Intent(this, typeof(MainActivity));
+            intent.AddFlags(ActivityFlags.ClearTop | ActivityFlags.SingleTop);
+            StartActivity(intent);
+            Finish();
+
+        }
+    }
+}
