@@ -6,7 +6,7 @@ namespace CylaLia
         {
             get
             {
-                return "https://results-api.example/api/";
+                return System.Environment.GetEnvironmentVariable("RESULTS_API_URL") ?? "https://results-api.example/api/";
             }
         }
         public static string RollNo { get; set; }
