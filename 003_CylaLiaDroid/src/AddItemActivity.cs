@@ -17,13 +17,11 @@ namespace CylaLia.Droid
 
         public ItemsViewModel ViewModel { get; set; }
 
-        /// <summary>
-        /// No SetContentView is called, so FindViewById finds no views here and the save button
-        /// lookup gives null.
-        /// </summary>
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            SetContentView(Resource.Layout.activity_add_item);
+            ViewModel = new ItemsViewModel();
 
             saveButton = FindViewById<FloatingActionButton>(Resource.Id.buttonSave);
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Threading.Tasks;
@@ -97,6 +96,13 @@ namespace CylaLia.Droid
 
             adapter.ItemClick += Adapter_ItemClick;
         }
+        public override void OnStop()
+        {
+            base.OnStop();
+            refresher.Refresh -= Refresher_Refresh;
+
+            adapter.ItemClick -= Adapter_ItemClick;
+        }
         void Refresher_Refresh(object sender, EventArgs e)
         {
             refresher.Refreshing = false;
@@ -109,11 +115,10 @@ namespace CylaLia.Droid
             var urlf = item.DLI_FilePath.Replace("http://docs.google.com/gview?url=", "").Replace("&embedded=true", "");
                         try
             {
-                LocalPath = Path.Combine(FileDirectoryStorage.GetDefaultDownloadDirectory(), FileDirectoryUtils.GetFileNameWithExtension(urlf));
+                // Spaces are removed from the file name, for the check, the write and the opening alike.
+                LocalPath = Path.Combine(FileDirectoryStorage.GetDefaultDownloadDirectory(), FileDirectoryUtils.GetFileNameWithExtension(urlf)).Replace(" ","");
 
-                // The existence check and the write both remove spaces from the path, but opening
-                // uses LocalPath with the spaces still in.
-                if (!File.Exists(LocalPath.Replace(" ","")))
+                if (!File.Exists(LocalPath))
                 {
                     LoadNew(urlf);
 
@@ -158,22 +163,18 @@ namespace CylaLia.Droid
                 dialog.Progress = 0;
                 return;
             }
-            LocalPath = Path.Combine(FileDirectoryStorage.GetDefaultDownloadDirectory(), FileDirectoryUtils.GetFileNameWithExtension(filePath));
+            LocalPath = Path.Combine(FileDirectoryStorage.GetDefaultDownloadDirectory(), FileDirectoryUtils.GetFileNameWithExtension(filePath)).Replace(" ","");
             dialog.SetTitle("Download Complete");
-            // Spaces are removed from the saved file name to match the check in Adapter_ItemClick.
-            FileStream fs = new FileStream(LocalPath.Replace(" ",""), FileMode.Create);
+            FileStream fs = new FileStream(LocalPath, FileMode.Create);
             await fs.WriteAsync(bytes, 0, bytes.Length);
             fs.Close();
             dialog.Progress = 0;
+            OtherIntents.OpenFileWithDefaultApp(Context, LocalPath,"",true);
+            dialog.Hide();
         }
         void WebClient_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {
             dialog.Progress = e.ProgressPercentage;
-            if (e.ProgressPercentage == 100)
-            {
-                OtherIntents.OpenFileWithDefaultApp(Context, LocalPath,"",true);
-                dialog.Hide();
-            }
         }
         public class MyViewHolder : RecyclerView.ViewHolder
         {

@@ -29,8 +29,9 @@ namespace CylaLia.Droid
             this.viewModel = new ItemDetailViewModel(item);
 
             FindViewById<TextView>(Resource.Id.textViewDescription).Text = item.Description;
-            // SupportActionBar is only set when a toolbar has been attached, otherwise this line
-            // throws.
+            Toolbar = FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbar);
+            SetSupportActionBar(Toolbar);
+            SupportActionBar.SetDisplayHomeAsUpEnabled(true);
             SupportActionBar.Title = item.Text;
         }
 

@@ -133,8 +133,7 @@ namespace CylaLia.Droid
     }
 
     /// <summary>
-    /// Pager over the titles in the tabs array; only position 0 has a fragment, and any other
-    /// position returns null.
+    /// Pager over the titles in the tabs array: announcements at position 0, about at 1.
     /// </summary>
     class TabsAdapter : Android.Support.V4.App.FragmentStatePagerAdapter
     {
@@ -160,6 +159,8 @@ namespace CylaLia.Droid
             {
                 case 0:
                     return AnnoucementsFragment.NewInstance();
+                case 1:
+                    return AboutFragment.NewInstance();
             }
 
             return null;

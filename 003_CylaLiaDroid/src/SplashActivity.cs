@@ -1,18 +1,14 @@
 using Android.App;
 using Android.OS;
-using Android.Util;
 using Android.Content;
 
 using Android.Content.PM;
-using Android.Animation;
 using Android.Views;
-using Android.Views.Animations;
 using Android.Support.V7.App;
-using Android.Provider;
 
 namespace CylaLia.Droid
 {
-    [Activity(Label = "@string/app_name", Theme = "@style/SplashTheme")]
+    [Activity(Label = "@string/app_name", Theme = "@style/SplashTheme", MainLauncher = true)]
     public class SplashActivity : AppCompatActivity
     {
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Threading.Tasks;
@@ -65,14 +64,19 @@ namespace CylaLia.Droid
         }
 
         /// <summary>
-        /// These handlers are added on each start and never removed, so after a stop and restart
-        /// one tap runs the click twice.
+        /// The handlers are added in OnStart and removed in OnStop so they are never added twice.
         /// </summary>
         public override void OnStart()
         {
             base.OnStart();
             refresher.Refresh += Refresher_Refresh;
             adapter.ItemClick += Adapter_ItemClick;
+        }
+        public override void OnStop()
+        {
+            base.OnStop();
+            refresher.Refresh -= Refresher_Refresh;
+            adapter.ItemClick -= Adapter_ItemClick;
         }
         /// <summary>
         /// There is nothing to reload, so pull-to-refresh just stops the spinner.
@@ -134,8 +138,8 @@ namespace CylaLia.Droid
             byte[] bytes;
             try
             {
-                // Progress events go to WebClient_DownloadProgressChanged, which opens the file
-                // once the percentage reaches 100.
+                // Progress events go to WebClient_DownloadProgressChanged; the file is opened once
+                // it is written.
                 bytes = await wc.DownloadDataTaskAsync(u);
 
             }
@@ -151,21 +155,16 @@ namespace CylaLia.Droid
             }
             LocalPath = Path.Combine(FileDirectoryStorage.GetDefaultDownloadDirectory(), FileDirectoryUtils.GetFileNameWithExtension(filePath));
             dialog.SetTitle("Download Complete");
-            // The file is written only after the download finishes, so opening it from the
-            // progress handler at 100 can run before it is fully written.
             FileStream fs = new FileStream(LocalPath, FileMode.Create);
             await fs.WriteAsync(bytes, 0, bytes.Length);
             fs.Close();
             dialog.Progress = 0;
+            OtherIntents.OpenFileWithDefaultApp(Context, LocalPath, item.SCH_TITLE, true);
+            dialog.Hide();
         }
         void WebClient_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {
             dialog.Progress = e.ProgressPercentage;
-            if (e.ProgressPercentage == 100)
-            {
-                OtherIntents.OpenFileWithDefaultApp(Context, LocalPath, item.SCH_TITLE, true);
-                dialog.Hide();
-            }
         }
         public class MyViewHolder : RecyclerView.ViewHolder
         {
@@ -214,10 +213,12 @@ namespace CylaLia.Droid
                 var item = viewModel[position];
                 var myHolder = holder as MyViewHolder;
                 myHolder.txtDate.Text =item.OLR_ResultDate;
-                // Rows are recycled, but hidden here is never made visible again, so a reused row
-                // can stay hidden even when the next item has a number.
+                // Rows are recycled, so a row hidden for an item with no number is shown again.
                 if (item.OLR_NotiNum!=null)
+                {
                     myHolder.txtNotiNo.Text = item.OLR_NotiNum.ToString();
+                    myHolder.txtNotiNo.Visibility = Android.Views.ViewStates.Visible;
+                }
                 else
                     myHolder.txtNotiNo.Visibility = Android.Views.ViewStates.Gone;
                 myHolder.txtScheme.Text = item.SCH_TITLE.Trim() +" , " + item.RType;

@@ -1,6 +1,7 @@
-// Stand-in for Android.Content, Android.App.Application and Activity, Android.Net.Uri and Android.OS.Bundle:
-// an intent that names no activity is reported by the phone with its action, data, type,
-// package and extras, and for a file its path, whether it exists and its size.
+// Stand-in for Android.Content, Android.Content.Res.Resources, Android.Net.Uri and Android.OS.Bundle:
+// an intent for one of the app's activities is started by the phone; one that names no activity
+// is reported with its action, data, type, package and extras, and for a file its path, whether
+// it exists and its size. Resources are read from the app's Resources/values files.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,13 +15,25 @@ namespace Android.Content
     {
         public const string ClipboardService = "clipboard";
 
+        public Context() { }
+
+        protected Context(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
         public virtual Context ApplicationContext => Android.App.Application.Context ?? this;
 
         public virtual Android.Content.Res.Resources Resources => Android.Content.Res.Resources.App;
 
         public object GetSystemService(string name) => name == ClipboardService ? ClipboardManager.Current : null;
 
-        public virtual void StartActivity(Intent intent) => Phone.Report(intent.Describe());
+        public string GetString(int resId) => Resources.GetString(resId);
+
+        public virtual void StartActivity(Intent intent)
+        {
+            if (intent.Component != null)
+                Phone.Launch(intent);
+            else
+                Phone.Report(intent.Describe());
+        }
     }
 
     public partial class Intent : Java.Lang.Object
@@ -41,8 +54,11 @@ namespace Android.Content
         public string Package { get; private set; }
         public ActivityFlags Flags { get; private set; }
         public Android.OS.Bundle Extras { get; } = new Android.OS.Bundle();
+        internal Type Component { get; }
 
         public Intent() { }
+
+        public Intent(Context packageContext, Type type) { Component = type; }
 
         public Intent(string action) { Action = action; }
 
@@ -110,18 +126,13 @@ namespace Android.Content.Res
     public partial class Resources : Java.Lang.Object
     {
         internal static readonly Resources App = new Resources();
-    }
-}
 
-namespace Android.App
-{
-    public partial class Application : Android.Content.Context
-    {
-        public static Android.Content.Context Context { get; set; }
-    }
+        /// <summary>Values by kind and name ("string/app_name", "array/tabs"), read from the app's values files.</summary>
+        internal static readonly Dictionary<string, object> Values = new Dictionary<string, object>();
 
-    public partial class Activity : Android.Content.Context
-    {
+        public string GetString(int id) => (string)Values[Phone.ResourceName("String", id)];
+
+        public string[] GetTextArray(int id) => (string[])Values[Phone.ResourceName("Array", id)];
     }
 }
 

@@ -1,6 +1,6 @@
-// Stand-in for Plugin.Share: OpenBrowser reports the URL it was asked to open.
-using System;
+// Stand-in for Plugin.Share: OpenBrowser starts a VIEW intent for the URL, which the phone reports.
 using System.Threading.Tasks;
+using Android.Content;
 
 namespace Plugin.Share
 {
@@ -10,7 +10,10 @@ namespace Plugin.Share
 
         public Task<bool> OpenBrowser(string url)
         {
-            Console.WriteLine("browser: " + url);
+            var intent = new Intent(Intent.ActionView);
+            intent.SetData(Android.Net.Uri.Parse(url));
+            intent.SetFlags(ActivityFlags.NewTask);
+            Android.App.Application.Context.StartActivity(intent);
             return Task.FromResult(true);
         }
     }

@@ -6,7 +6,6 @@ using Android.App;
 using Android;
 using CylaLia.Services;
 using CylaLia.Database;
-using Android.Util;
 namespace CylaLia
 {
     public static class myOneSignal
