@@ -1,13 +1,14 @@
 using System;
 using Android.App;
 using Android.Runtime;
+using Plugin.SecureStorage;
 using XaaLib.Droid;
 
 namespace CylaLia.Droid
 {
     /// <summary>
     /// Runs once when the app starts, before any activity: view model services, the local
-    /// tables, XaaLib and push.
+    /// tables, XaaLib, push and the stored session.
     /// </summary>
     [Application]
     public class MainApplication : Application
@@ -23,6 +24,9 @@ namespace CylaLia.Droid
             SqliteDb.DefaultDatabaseCreation();
             Initializer.init(this);
             myOneSignal.Initialize();
+            // A registered student's session comes back after a restart.
+            CurrentUser.RollNo = CrossSecureStorage.Current.GetValue("RollNo", null);
+            CurrentUser.Token = CrossSecureStorage.Current.GetValue("Token", null);
         }
     }
 }

@@ -12,14 +12,14 @@ namespace CylaLia.Droid
     public class SplashActivity : AppCompatActivity
     {
         /// <summary>
-        /// Shows only the splash theme while starting; MainActivity is launched at once and the
-        /// splash is finished so Back cannot return to it.
+        /// Shows only the splash theme while starting; MainActivity for a registered student, else
+        /// LoginActivity, is launched at once and the splash is finished so Back cannot return to it.
         /// </summary>
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
 
-            var intent = new Intent(this, typeof(MainActivity));
+            var intent = new Intent(this, SqliteDb.IsRegistred() ? typeof(MainActivity) : typeof(LoginActivity));
             intent.AddFlags(ActivityFlags.ClearTop | ActivityFlags.SingleTop);
             StartActivity(intent);
             Finish();

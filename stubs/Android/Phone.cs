@@ -200,7 +200,7 @@ namespace Android
                     lines.AddRange(list.Rows.Count == 0 ? new[] { "(no rows)" } : list.Rows.Select((row, i) =>
                         $"row {i}: " + string.Join(" | ", Visible(row.ItemView).OfType<TextView>().Select(t => t.Text))));
                 else if (view is EditText edit)
-                    lines.Add($"{id}: [{edit.Text}]");
+                    lines.Add($"{id}: [{edit.Text}]" + (edit.Background == null ? "" : $" border {edit.Background}"));
                 else if (view is Button || view is Android.Support.Design.Widget.FloatingActionButton)
                     lines.Add($"{id}: <{(view as TextView)?.Text}>");
                 else if (view is TextView text && (id ?? text.Text) != null)

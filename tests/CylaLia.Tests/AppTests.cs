@@ -17,14 +17,12 @@ namespace CylaLia.Tests
     /// <summary>The app on the phone stand-in, driven as a user drives it.</summary>
     public class AppTests
     {
-        /// <summary>A signed-in student, put in place the way sign-in does it.</summary>
+        /// <summary>A student who signed in before: the session that sign-in keeps, read back at the next start.</summary>
         static void SignedIn(string rollNo = "170401", string password = "alpha123")
         {
-            CurrentUser.RollNo = rollNo;
-            CurrentUser.Token = AnnoucementClass.MyAuth(rollNo, password).token;
             CrossSecureStorage.Current.SetValue("RollNo", rollNo);
             CrossSecureStorage.Current.SetValue("Password", password);
-            CrossSecureStorage.Current.SetValue("Token", CurrentUser.Token);
+            CrossSecureStorage.Current.SetValue("Token", AnnoucementClass.MyAuth(rollNo, password).token);
         }
 
         static void Boot()
@@ -45,14 +43,50 @@ namespace CylaLia.Tests
         }
 
         [Fact]
-        public void StartShowsTheMainScreenWithTwoTabsAndAPushPlayer()
+        public void StartShowsSignInUntilRegisteredThenTheMainScreenWithTheSession()
         {
-            SignedIn();
-            CurrentUser.PlayerId = null;
+            SqliteDb.SignOut();
+            Boot();
+            Assert.IsType<LoginActivity>(Phone.Top);
+            Assert.NotNull(CurrentUser.PlayerId);
+
+            SignedIn("180522", "beta456");
             Boot();
             Assert.IsType<MainActivity>(Phone.Top);
             Assert.Contains("tabs: *Announcements | About", Phone.Describe());
-            Assert.NotNull(CurrentUser.PlayerId);
+            Assert.Equal("180522", CurrentUser.RollNo);
+            Assert.Equal(AnnoucementClass.MyAuth("180522", "beta456").token, CurrentUser.Token);
+        }
+
+        [Fact]
+        public void SignInChecksTheFieldsAndThePasswordThenKeepsTheSession()
+        {
+            SqliteDb.SignOut();
+            Boot();
+            Phone.Enter("editTextUserId", "1704");
+            Phone.Enter("editTextPassword", "alpha123");
+            Phone.Tap("buttonLogin");
+            Assert.Equal("toast: Please verify UserId Length", Phone.Reports.Last());
+            Assert.IsType<Android.Graphics.Drawables.ShapeDrawable>(Phone.Top.FindViewById<EditText>(CylaLia.Droid.Resource.Id.editTextUserId).Background);
+            Assert.Null(Phone.Top.FindViewById<EditText>(CylaLia.Droid.Resource.Id.editTextPassword).Background);
+
+            Phone.Enter("editTextUserId", "170401");
+            Phone.Enter("editTextPassword", "wrong");
+            Phone.Tap("buttonLogin");
+            Assert.StartsWith("toast: Sign-in failed", Phone.Reports.Last());
+            Assert.IsType<LoginActivity>(Phone.Top);
+            Assert.False(SqliteDb.IsRegistred());
+
+            Phone.Enter("editTextPassword", "alpha123");
+            Phone.Tap("buttonLogin");
+            Assert.IsType<MainActivity>(Phone.Top);
+            Assert.Equal("170401", CurrentUser.RollNo);
+            Assert.Equal(CurrentUser.Token, CrossSecureStorage.Current.GetValue("Token"));
+            Assert.Equal("alpha123", CrossSecureStorage.Current.GetValue("Password"));
+            Assert.True(SqliteDb.GetMasterSettings().IsRegistrationFinished);
+            Assert.Equal("Asha Verma", new SQLite.SQLiteConnection(SqliteDb.DbPath).Table<StudentProfileMobileModel>().Single().StudentName);
+            Assert.Equal("RollNo=170401 CorId=3 BrId=12 InstId=41 Batch=2017".Split(' ').OrderBy(t => t),
+                Com.OneSignal.OneSignal.Tags.Select(t => t.Key + "=" + t.Value).OrderBy(t => t));
         }
 
         [Fact]
@@ -158,6 +192,8 @@ namespace CylaLia.Tests
             Assert.Empty(Com.OneSignal.OneSignal.Tags);
             Assert.Null(Phone.Top);
             Assert.Equal("app closed", Phone.Reports.Last());
+            Boot();
+            Assert.IsType<LoginActivity>(Phone.Top);
         }
 
         [Fact]
