@@ -28,6 +28,7 @@ namespace Android
         internal static readonly XNamespace AndroidNs = "http://schemas.android.com/apk/res/android";
         static readonly List<Activity> Stack = new List<Activity>();
         static Assembly app;
+        static System.Type resource;
         static string resourceDir;
 
         public static bool Rooted { get; set; }
@@ -48,6 +49,7 @@ namespace Android
         {
             Stack.Clear();
             app = appAssembly;
+            resource = app.GetTypes().Single(t => t.Name == "Resource" && t.DeclaringType == null);
             resourceDir = Path.Combine(Path.GetDirectoryName(app.Location), "Resources");
             Android.Content.Res.Resources.Values.Clear();
             foreach (var element in Directory.GetFiles(Path.Combine(resourceDir, "values"), "*.xml").SelectMany(f => XElement.Load(f).Elements()))
@@ -102,13 +104,20 @@ namespace Android
         }
 
         internal static string ResourceName(string kind, int id) =>
-            kind.ToLowerInvariant() + "/" + (ResourceClass(kind).GetFields().FirstOrDefault(f => (int)f.GetValue(null) == id)?.Name
+            kind.ToLowerInvariant() + "/" + (resource.GetNestedType(kind).GetFields().FirstOrDefault(f => (int)f.GetValue(null) == id)?.Name
                 ?? throw new InvalidOperationException($"Resource.{kind} has no id {id}"));
 
-        internal static int ResourceId(string kind, string name, string usedIn) =>
-            (int?)ResourceClass(kind).GetField(name)?.GetValue(null) ?? throw new InvalidOperationException($"{usedIn} names {name}, which Resource.{kind} lacks");
+        static int? FindId(string name) => (int?)resource.GetNestedType("Id").GetField(name)?.GetValue(null);
 
-        static System.Type ResourceClass(string kind) => app.GetTypes().Single(t => t.Name == "Resource" && t.DeclaringType == null).GetNestedType(kind);
+        /// <summary>The id an element of a layout or menu file names ("@+id/name"), 0 when it names none.</summary>
+        internal static int IdAttribute(XElement element, string usedIn)
+        {
+            var id = (string)element.Attribute(AndroidNs + "id");
+            if (id == null)
+                return 0;
+            var name = id.Substring(id.IndexOf('/') + 1);
+            return FindId(name) ?? throw new InvalidOperationException($"{usedIn} names {name}, which Resource.Id lacks");
+        }
 
         internal static string ResourceFile(string name) => Path.Combine(resourceDir, name + ".xml");
 
@@ -181,9 +190,9 @@ namespace Android
             Visible(Screen().ContentView).OfType<T>().FirstOrDefault(v => what == null || v.Id == CommandId(what))
                 ?? throw new PhoneException($"no {what ?? typeof(T).Name} on this screen");
 
-        static int CommandId(string name) => (int?)ResourceClass("Id").GetField(name)?.GetValue(null) ?? throw new PhoneException("the app has no id " + name);
+        static int CommandId(string name) => FindId(name) ?? throw new PhoneException("the app has no id " + name);
 
-        static string IdName(View view) => view.Id == 0 || view.Id == Resource.Id.Content ? null : ResourceName("Id", view.Id).Substring(3);
+        static string IdName(int id) => id == 0 || id == Resource.Id.Content ? null : ResourceName("Id", id).Substring(3);
 
         /// <summary>What the top activity shows: its title, then each visible view with its id.</summary>
         public static string Describe()
@@ -192,7 +201,7 @@ namespace Android
             var lines = new List<string> { $"== {(activity as Android.Support.V7.App.AppCompatActivity)?.SupportActionBar?.Title ?? activity.Title} ({activity.GetType().Name}) ==" };
             foreach (var view in Visible(activity.ContentView))
             {
-                var id = IdName(view);
+                var id = IdName(view.Id);
                 if (view is Android.Support.Design.Widget.TabLayout tabs)
                     lines.Add("tabs: " + string.Join(" | ", Enumerable.Range(0, tabs.Pager.Adapter.Count).Select(i =>
                         (i == tabs.Pager.CurrentItem ? "*" : "") + tabs.Pager.Adapter.GetPageTitleFormatted(i))));
@@ -240,7 +249,7 @@ namespace Android
         {
             var menu = new Android.Views.Menu();
             Run(() => Screen().OnCreateOptionsMenu(menu));
-            return menu.Items.Count == 0 ? "(no menu)" : string.Join(Environment.NewLine, menu.Items.Select(i => $"{ResourceName("Id", i.ItemId).Substring(3)}: {i.Title}"));
+            return menu.Items.Count == 0 ? "(no menu)" : string.Join(Environment.NewLine, menu.Items.Select(i => $"{IdName(i.ItemId)}: {i.Title}"));
         }
 
         public static void Menu(string id) => Run(() =>

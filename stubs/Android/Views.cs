@@ -74,9 +74,7 @@ namespace Android.Views
             var typeName = element.Name.LocalName.Split('.').Last();
             var type = ViewTypes.TryGetValue(typeName, out var known) ? known : element.HasElements ? typeof(ViewGroup) : typeof(View);
             var view = (View)Activator.CreateInstance(type, context);
-            var id = (string)element.Attribute(Phone.AndroidNs + "id");
-            if (id != null)
-                view.Id = Phone.ResourceId("Id", id.Substring(id.IndexOf('/') + 1), layout);
+            view.Id = Phone.IdAttribute(element, layout);
             if (view is Android.Widget.TextView text)
                 text.Text = Phone.Text((string)element.Attribute(Phone.AndroidNs + "text"));
             foreach (var child in element.Elements())
@@ -109,14 +107,7 @@ namespace Android.Views
         {
             var name = Phone.ResourceName("Menu", menuRes);
             foreach (var item in XElement.Load(Phone.ResourceFile(name)).Elements("item"))
-            {
-                var id = (string)item.Attribute(Phone.AndroidNs + "id");
-                ((Menu)menu).Items.Add(new MenuItem
-                {
-                    ItemId = Phone.ResourceId("Id", id.Substring(id.IndexOf('/') + 1), name),
-                    Title = Phone.Text((string)item.Attribute(Phone.AndroidNs + "title"))
-                });
-            }
+                ((Menu)menu).Items.Add(new MenuItem { ItemId = Phone.IdAttribute(item, name), Title = Phone.Text((string)item.Attribute(Phone.AndroidNs + "title")) });
         }
     }
 }
