@@ -56,6 +56,8 @@ namespace CylaLia.Droid
                 return;
             }
 
+            // A sign-out drops the local tables while the process lives on; creating them again is harmless.
+            SqliteDb.DefaultDatabaseCreation();
             CurrentUser.RollNo = userId.Text;
             CurrentUser.Token = token.token;
             CrossSecureStorage.Current.SetValue("RollNo", CurrentUser.RollNo);

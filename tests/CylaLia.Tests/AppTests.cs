@@ -178,7 +178,7 @@ namespace CylaLia.Tests
         }
 
         [Fact]
-        public void SignOutRemovesTheSessionTagsAndClosesTheApp()
+        public void SignOutRemovesTheSessionTagsAndClosesTheAppThenSignInWorksAgain()
         {
             SignedIn();
             Boot();
@@ -192,8 +192,15 @@ namespace CylaLia.Tests
             Assert.Empty(Com.OneSignal.OneSignal.Tags);
             Assert.Null(Phone.Top);
             Assert.Equal("app closed", Phone.Reports.Last());
-            Boot();
+
+            // Opened again in the same process: signing in must create the dropped tables again.
+            Phone.StartActivity("SplashActivity", null);
             Assert.IsType<LoginActivity>(Phone.Top);
+            Phone.Enter("editTextUserId", "170401");
+            Phone.Enter("editTextPassword", "alpha123");
+            Phone.Tap("buttonLogin");
+            Assert.IsType<MainActivity>(Phone.Top);
+            Assert.Contains("row 0: 2 | Nov | 2026 | Results declared", Phone.Describe());
         }
 
         [Fact]
