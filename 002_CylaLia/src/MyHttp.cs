@@ -30,13 +30,16 @@ namespace CylaLia
             }
 
         }
-        public static T FetchSingleAPIData<T>(string url)
+        public static T FetchSingleAPIData<T>(string url, object body = null)
         {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(url));
             request.ContentType = "application/json";
-            request.Method = "GET";
+            request.Method = body == null ? "GET" : "POST";
             if (CurrentUser.Token != null && CurrentUser.Token.Length > 50)
                 request.Headers.Add("Authorization", "Bearer " + CurrentUser.Token);
+            if (body != null)
+                using (var writer = new StreamWriter(request.GetRequestStream()))
+                    writer.Write(JsonConvert.SerializeObject(body));
 
             using (WebResponse response = request.GetResponse())
             {

@@ -15,8 +15,8 @@ namespace CylaLia{
         {
             try
             {
-                SQLiteConnection conn = new SQLiteConnection(DbPath, storeDateTimeAsTicks: true);
-                conn.CreateTable<T>();
+                using (SQLiteConnection conn = new SQLiteConnection(DbPath, storeDateTimeAsTicks: true))
+                    conn.CreateTable<T>();
                 return true;
             }
             catch (Exception e)
@@ -49,10 +49,10 @@ namespace CylaLia{
         }
         public static bool DefaultDatabaseCreation()
         {
-            CreateTable<AnnoucementsModel>();
-            CreateTable<LocalMasterSettingsModel>();
-            CreateTable<StudentProfileMobileModel>();
-            return true;
+            bool created = CreateTable<AnnoucementsModel>().Result;
+            created &= CreateTable<LocalMasterSettingsModel>().Result;
+            created &= CreateTable<StudentProfileMobileModel>().Result;
+            return created;
         }
         public static bool IsRegistred()
         {

@@ -93,10 +93,12 @@ namespace ResultsApi
                 else
                     Send(context.Response, 200, JsonValue.Create(site + "files/" + (string)document["File"]));
             }
-            else if (path == "/api/MyAuth/GenerateToken")
+            else if (path == "/api/MyAuth/GenerateToken" && request.HttpMethod == "POST")
             {
-                var student = Student(query["UserId"]);
-                if (student == null || (string)student["Password"] != query["Password"])
+                // The credentials come in the JSON body, never in the address.
+                var credentials = JsonNode.Parse(new StreamReader(request.InputStream).ReadToEnd());
+                var student = Student((string)credentials["UserId"]);
+                if (student == null || (string)student["Password"] != (string)credentials["Password"])
                     Send(context.Response, 401, JsonValue.Create("Invalid user id or password."));
                 else
                     Send(context.Response, 200, new JsonObject { ["token"] = TokenFor(student) });

@@ -52,7 +52,7 @@ namespace CylaLia.Database
         {
             try
             {
-                return MyHttp.FetchSingleAPIData<Token>(CurrentUser.ApiUrl + "MyAuth/GenerateToken/?UserId=" + Uri.EscapeDataString(UserId ?? "") + "&Password=" + Uri.EscapeDataString(Password ?? ""));
+                return MyHttp.FetchSingleAPIData<Token>(CurrentUser.ApiUrl + "MyAuth/GenerateToken/", new { UserId, Password });
             }
             catch (Exception)
             {

@@ -31,7 +31,7 @@ namespace CylaLia.Services
         {
             try 
             {
-                return MyHttp.FetchSingleAPIData<Token>(CurrentUser.ApiUrl + "MyAuth/GenerateToken/?UserId=" + Uri.EscapeDataString(UserId ?? "") + "&Password=" + Uri.EscapeDataString(Password ?? "")); 
+                return MyHttp.FetchSingleAPIData<Token>(CurrentUser.ApiUrl + "MyAuth/GenerateToken/", new { UserId, Password }); 
             }
             catch(Exception)
             {

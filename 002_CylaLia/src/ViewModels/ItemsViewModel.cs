@@ -30,8 +30,8 @@ namespace CylaLia.ViewModels
 
             try
             {
-                Items.Clear();
                 var items = await DataStore.GetItemsAsync(true);
+                Items.Clear();
                 foreach (var item in items)
                 {
                     Items.Add(item);
