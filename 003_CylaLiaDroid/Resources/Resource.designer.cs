@@ -185,6 +185,9 @@ namespace CylaLia.Droid {
 			// aapt resource value: 0x7f06001b
 			public const int txtYear = 2131099675;
 			
+			// aapt resource value: 0x7f06001c
+			public const int contentFrame = 2131099676;
+			
 			static Id() {
 				 global::Android.Runtime.ResourceIdManager.UpdateIdValues(); 
 			}

@@ -54,7 +54,7 @@ namespace CylaLia.Droid
             recyclerView.SetAdapter(adapter = new AnnoucementsAdapter(Activity, ViewModel));
 
             refresher = view.FindViewById<SwipeRefreshLayout>(Resource.Id.refresher);
-            refresher.SetColorSchemeColors(Resource.Color.accent);
+            refresher.SetColorSchemeResources(Resource.Color.accent);
 
             progress = view.FindViewById<ProgressBar>(Resource.Id.progressBar);
             progress.Visibility = ViewStates.Gone;
@@ -128,15 +128,15 @@ namespace CylaLia.Droid
                     OtherIntents.OpenFileWithDefaultApp(Context, LocalPath,"",true);
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                Toast.MakeText(Context, ex.Message, ToastLength.Long).Show();
             }
         }
         ProgressDialog dialog;
         async void LoadNew(string filePath)
         {
-            WebClient wc = new WebClient();
+            using WebClient wc = new WebClient();
             Uri u = new Uri(filePath);
             wc.DownloadProgressChanged += WebClient_DownloadProgressChanged;
 
@@ -165,7 +165,7 @@ namespace CylaLia.Droid
             }
             LocalPath = Path.Combine(FileDirectoryStorage.GetDefaultDownloadDirectory(), FileDirectoryUtils.GetFileNameWithExtension(filePath)).Replace(" ","");
             dialog.SetTitle("Download Complete");
-            FileStream fs = new FileStream(LocalPath, FileMode.Create);
+            using FileStream fs = new FileStream(LocalPath, FileMode.Create);
             await fs.WriteAsync(bytes, 0, bytes.Length);
             fs.Close();
             dialog.Progress = 0;

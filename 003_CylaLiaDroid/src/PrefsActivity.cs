@@ -57,9 +57,8 @@ namespace CylaLia.Droid
                 fragTabs.Arguments = arguments;
 
                 var fragmentTxn = this.SupportFragmentManager.BeginTransaction();
-                // Puts the fragment in the window's root content view, drawing it over the toolbar
-                // layout.
-                fragmentTxn.Replace(Android.Resource.Id.Content, fragTabs);
+                // Puts the fragment in the layout's frame below the toolbar.
+                fragmentTxn.Replace(Resource.Id.contentFrame, fragTabs);
                 fragmentTxn.Commit();
             }
             

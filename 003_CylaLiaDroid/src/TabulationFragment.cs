@@ -55,7 +55,7 @@ namespace CylaLia.Droid
             recyclerView.SetAdapter(adapter = new TabulationAdapter(Activity, ViewModel));
 
             refresher = view.FindViewById<SwipeRefreshLayout>(Resource.Id.refresher);
-            refresher.SetColorSchemeColors(Resource.Color.accent);
+            refresher.SetColorSchemeResources(Resource.Color.accent);
 
             progress = view.FindViewById<ProgressBar>(Resource.Id.progressBar);
             progress.Visibility = ViewStates.Gone;
@@ -91,14 +91,14 @@ namespace CylaLia.Droid
             item = ViewModel[e.Position];
 
             var urlf = "";
-            // Only tabulation files come from the server via ExtraPDF; other types strip the
-            // Google viewer wrapper to get the direct file URL.
-            if (DocType=="TABU")
-                urlf = await AnnoucementService.ExtraPDF(item.OLR_FileName, CurrentUser.RollNo);
-            else
-                urlf = item.OLR_FileName.Replace("http://docs.google.com/gview?url=", "").Replace("&embedded=true", "");
             try
             {
+                // Only tabulation files come from the server via ExtraPDF; other types strip the
+                // Google viewer wrapper to get the direct file URL.
+                if (DocType=="TABU")
+                    urlf = await AnnoucementService.ExtraPDF(item.OLR_FileName, CurrentUser.RollNo);
+                else
+                    urlf = item.OLR_FileName.Replace("http://docs.google.com/gview?url=", "").Replace("&embedded=true", "");
                 // The cached file is found by URL file name, so two documents with the same name
                 // share one cached copy.
                 LocalPath = Path.Combine(FileDirectoryStorage.GetDefaultDownloadDirectory(), FileDirectoryUtils.GetFileNameWithExtension(urlf));
@@ -113,9 +113,9 @@ namespace CylaLia.Droid
                     OtherIntents.OpenFileWithDefaultApp(Context, LocalPath,item.SCH_TITLE,true);
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                Toast.MakeText(Context, ex.Message, ToastLength.Long).Show();
             }
         }
         string LocalPath = "";
@@ -124,7 +124,7 @@ namespace CylaLia.Droid
         /// </summary>
         async void LoadNew(string filePath)
         {
-            WebClient wc = new WebClient();
+            using WebClient wc = new WebClient();
             Uri u = new Uri(filePath);
             wc.DownloadProgressChanged += WebClient_DownloadProgressChanged;
             
@@ -155,7 +155,7 @@ namespace CylaLia.Droid
             }
             LocalPath = Path.Combine(FileDirectoryStorage.GetDefaultDownloadDirectory(), FileDirectoryUtils.GetFileNameWithExtension(filePath));
             dialog.SetTitle("Download Complete");
-            FileStream fs = new FileStream(LocalPath, FileMode.Create);
+            using FileStream fs = new FileStream(LocalPath, FileMode.Create);
             await fs.WriteAsync(bytes, 0, bytes.Length);
             fs.Close();
             dialog.Progress = 0;

@@ -214,7 +214,7 @@ namespace Android.Support.V4.Widget
 
         public bool Refreshing { get; set; }
 
-        public void SetColorSchemeColors(params int[] colors) { }
+        public void SetColorSchemeResources(params int[] colorResIds) { }
 
         internal void PerformRefresh()
         {

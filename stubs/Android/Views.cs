@@ -72,7 +72,7 @@ namespace Android.Views
         View Build(XElement element, string layout)
         {
             var typeName = element.Name.LocalName.Split('.').Last();
-            var type = ViewTypes.TryGetValue(typeName, out var known) ? known : element.HasElements ? typeof(ViewGroup) : typeof(View);
+            var type = ViewTypes.TryGetValue(typeName, out var known) ? known : element.HasElements || typeName.EndsWith("Layout") ? typeof(ViewGroup) : typeof(View);
             var view = (View)Activator.CreateInstance(type, context);
             view.Id = Phone.IdAttribute(element, layout);
             if (view is Android.Widget.TextView text)

@@ -156,6 +156,19 @@ namespace CylaLia.Tests
             Phone.Row(0);
             Assert.StartsWith($"chooser \"B.Tech CSE \": intent VIEW data=file://{saved}", Opened().Single());
             Assert.DoesNotContain("(missing)", Opened().Single());
+
+            // Leaving the screen and coming back must not add the click handler twice.
+            Phone.StartActivity("AddItemActivity", null);
+            Phone.Back();
+            Phone.Reports.Clear();
+            Phone.Row(0);
+            Assert.Single(Opened());
+
+            // A token the server refuses is told, not a crash.
+            CurrentUser.Token = null;
+            Phone.Row(1);
+            Assert.StartsWith("toast: ", Phone.Reports.Last());
+            Assert.IsType<PrefsActivity>(Phone.Top);
         }
 
         [Fact]
