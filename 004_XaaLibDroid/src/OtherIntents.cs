@@ -12,7 +12,9 @@ namespace XaaLib.Droid
             email.SetData(Android.Net.Uri.Parse("mailto:"));
             email.PutExtra(Intent.ExtraEmail, new string[] { emailId });
             email.PutExtra(Intent.ExtraSubject, subject);
-            context.StartActivity(Intent.CreateChooser(email, chooserTitle));
+            var chooser = Intent.CreateChooser(email, chooserTitle);
+            chooser.AddFlags(ActivityFlags.NewTask);
+            context.StartActivity(chooser);
         }
 
         public static void OpenFileWithDefaultApp(Context context, string LocalPath,
@@ -22,10 +24,12 @@ namespace XaaLib.Droid
             Android.Net.Uri path = Android.Net.Uri.Parse("file://" + LocalPath);
             Intent intent = new Intent(Intent.ActionView);
             intent.SetDataAndType(path, extension);
-            // NewTask lets this start from a non-activity context; OpenWithDefaultAppInBackGround
-            // is not read.
+            // NewTask, on the chooser that is started too, lets this start from a non-activity
+            // context; OpenWithDefaultAppInBackGround is not read.
             intent.SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
-            context.StartActivity(Intent.CreateChooser(intent, TitleOnOpenApp));
+            var chooser = Intent.CreateChooser(intent, TitleOnOpenApp);
+            chooser.AddFlags(ActivityFlags.NewTask);
+            context.StartActivity(chooser);
         }
     }
 }

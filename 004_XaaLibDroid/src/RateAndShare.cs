@@ -13,6 +13,7 @@ namespace XaaLib.Droid
             sendIntent.SetAction(Intent.ActionSend);
             sendIntent.PutExtra(Intent.ExtraText, Description);
             sendIntent.SetType("text/plain");
+            sendIntent.AddFlags(ActivityFlags.NewTask);
             // With a package set, only that app can receive the share and no chooser appears.
             if (PackageName!=null)
             sendIntent.SetPackage(PackageName);

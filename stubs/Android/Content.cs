@@ -1,7 +1,8 @@
 // Stand-in for Android.Content, Android.Content.Res.Resources, Android.Net.Uri and Android.OS.Bundle:
 // an intent for one of the app's activities is started by the phone; one that names no activity
 // is reported with its action, data, type, package and extras, and for a file its path, whether
-// it exists and its size. Resources are read from the app's Resources/values files.
+// it exists and its size; from a context that is no activity it needs the NewTask flag, as on a
+// phone. Resources are read from the app's Resources/values files.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -31,6 +32,8 @@ namespace Android.Content
         {
             if (intent.Component != null)
                 Phone.Launch(intent);
+            else if (!(this is Android.App.Activity) && !intent.Flags.HasFlag(ActivityFlags.NewTask))
+                throw new Android.Util.AndroidRuntimeException("Calling startActivity() from outside of an Activity context requires the FLAG_ACTIVITY_NEW_TASK flag.");
             else
                 Phone.Report(intent.Describe());
         }
@@ -133,6 +136,14 @@ namespace Android.Content.Res
         public string GetString(int id) => (string)Values[Phone.ResourceName("String", id)];
 
         public string[] GetTextArray(int id) => (string[])Values[Phone.ResourceName("Array", id)];
+    }
+}
+
+namespace Android.Util
+{
+    public class AndroidRuntimeException : Exception
+    {
+        public AndroidRuntimeException(string message) : base(message) { }
     }
 }
 
