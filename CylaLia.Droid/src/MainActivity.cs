@@ -166,12 +166,11 @@ namespace CylaLia.Droid
             return null;
         }
         /// <summary>
-        /// -2 is PagerAdapter.POSITION_NONE, so every fragment is rebuilt whenever the data set
-        /// changes.
+        /// Every fragment is rebuilt whenever the data set changes.
         /// </summary>
         public override int GetItemPosition(Java.Lang.Object frag)
         {
-            return -2;
+            return PositionNone;
         }
     }
 }

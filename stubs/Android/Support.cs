@@ -143,6 +143,8 @@ namespace Android.Support.V4.View
 {
     public abstract class PagerAdapter : Java.Lang.Object
     {
+        public const int PositionNone = -2;
+
         public abstract int Count { get; }
 
         public virtual Java.Lang.ICharSequence GetPageTitleFormatted(int position) => null;
