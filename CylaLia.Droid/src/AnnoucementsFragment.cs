@@ -217,12 +217,8 @@ namespace CylaLia.Droid
             }
             public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
             {
-                View itemView = null;
-                var id = Resource.Layout.AnnoucementsFragmentCardHolder;
-
-                itemView = LayoutInflater.From(parent.Context).Inflate(id, parent, false);
-                var viewHolder = new MyViewHolder(itemView, OnClick, OnLongClick);
-                return viewHolder;
+                View itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.AnnoucementsFragmentCardHolder, parent, false);
+                return new MyViewHolder(itemView, OnClick, OnLongClick);
             }
 
             public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)

@@ -49,8 +49,7 @@ namespace CylaLia.Droid
                     Title = "Tabulation";
                 else if (DocType == "THESIS")
                     Title = "Thesis";
-                Android.Support.V4.App.Fragment fragTabs = null;
-                fragTabs = new TabulationFragment();
+                Android.Support.V4.App.Fragment fragTabs = new TabulationFragment();
                 Android.OS.Bundle arguments = new Android.OS.Bundle();
                 arguments.PutString("DocType", DocType);
 

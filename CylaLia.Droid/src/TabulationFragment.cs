@@ -198,13 +198,8 @@ namespace CylaLia.Droid
             }
             public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
             {
-                View itemView = null;
-                var id = Resource.Layout.TabulationFragmentCardHolder;
-
-                itemView = LayoutInflater.From(parent.Context).Inflate(id, parent, false);
-
-                var viewHolder = new MyViewHolder(itemView, OnClick, OnLongClick);
-                return viewHolder;
+                View itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.TabulationFragmentCardHolder, parent, false);
+                return new MyViewHolder(itemView, OnClick, OnLongClick);
             }
 
             public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)

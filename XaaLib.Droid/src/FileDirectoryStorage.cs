@@ -8,8 +8,7 @@ namespace XaaLib.Droid
         {
             // Joining an empty child name just returns the public Downloads folder path; the
             // folder may not exist yet.
-            string path = new File(Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDownloads),"").Path;
-            return path;
+            return new File(Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDownloads),"").Path;
         }
     }
 }

@@ -13,8 +13,7 @@ namespace CylaLia.Database
         {
             try
             {
-                var maxId = db.Table<AnnoucementsModel>().OrderByDescending(s => s.DLI_ID).Take(1).FirstOrDefault().DLI_ID;
-                return maxId;
+                return db.Table<AnnoucementsModel>().OrderByDescending(s => s.DLI_ID).Take(1).FirstOrDefault().DLI_ID;
             }
             catch(Exception)
             {
