@@ -211,7 +211,7 @@ namespace CylaLia.Droid
                 // Rows are recycled, so a row hidden for an item with no number is shown again.
                 if (item.OLR_NotiNum!=null)
                 {
-                    myHolder.txtNotiNo.Text = item.OLR_NotiNum.ToString();
+                    myHolder.txtNotiNo.Text = item.OLR_NotiNum;
                     myHolder.txtNotiNo.Visibility = Android.Views.ViewStates.Visible;
                 }
                 else
